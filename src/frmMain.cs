@@ -78,7 +78,7 @@ namespace DCON_Utility
                 string str = "";
                 str = "COM:" + Utility.sOption.portNumber + "[" + Var.parityS[iParitySelect] + "]";
 
-                // A slot scan uses a scale of 8 and an address scan a scale of 255. The +1 makes
+                // A slot scan uses a scale of 8 and an address scan a scale of 256. The +1 makes
                 // the bar full at the last item, for example slot 7 gives 8 of 8.
                 if (io.slotLocate >= 0)
                 {
@@ -88,7 +88,7 @@ namespace DCON_Utility
                 }
                 else
                 {
-                    pBar.Maximum = 255;
+                    pBar.Maximum = 256;
                     pBar.Value = io.netAddress + 1;
                     str += " || Address:" + io.netAddress.ToString() + String.Format("[{0:X2}h]", io.netAddress);
                 }
