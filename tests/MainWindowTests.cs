@@ -1,0 +1,161 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+using DCON_Utility;
+using LANNOTRA;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace DCON_Utility.Tests
+{
+    public class MainWindowTests : IDisposable
+    {
+        frmMain main;
+
+        public MainWindowTests()
+        {
+            // Each test starts as the program does: no saved options, a PC, and only its own window
+            // listening to the event center.
+            File.Delete(Path.Combine(Platform.GetAppPath(), "SearchOption.xml"));
+            Utility.sOption = new LANNOTRA.SearchOption();
+            foreach (string name in new string[] { "DCON_PLATFORM", "DCON_PACNAME", "DCON_SLOTS" })
+                Environment.SetEnvironmentVariable(name, null);
+            foreach (FieldInfo f in typeof(EventCenter).GetFields(BindingFlags.NonPublic | BindingFlags.Static))
+                f.SetValue(null, null);
+        }
+        public void Dispose()
+        {
+            if (main != null)
+                main.Close();
+        }
+        frmMain Start()
+        {
+            main = new frmMain();
+            main.Show();
+            Application.DoEvents();
+            return main;
+        }
+        T Get<T>(string name)
+        {
+            return (T)typeof(frmMain).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
+        }
+        void Click(string tag)
+        {
+            foreach (ToolBarButton b in Get<ToolBar>("searchBar").Buttons)
+                if ((string)b.Tag == tag)
+                    typeof(frmMain).GetMethod("searchBar_ButtonClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(main, new object[] { b.Parent, new ToolBarButtonClickEventArgs(b) });
+        }
+        string[] Rows()
+        {
+            ListView lstV = Get<ListView>("lstV");
+            string[] rows = new string[lstV.Items.Count];
+            for (int i = 0; i < rows.Length; i++)
+                foreach (ListViewItem.ListViewSubItem s in lstV.Items[i].SubItems)
+                    rows[i] += s.Text + "|";
+            return rows;
+        }
+        // Runs act on the form of that type or name once it is shown, as a user would.
+        static void WhenShown(string name, Action<Form> act)
+        {
+            Timer t = new Timer { Interval = 50 };
+            t.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    if (f.Visible && (f.Name == name || f.GetType().Name == name))
+                    {
+                        t.Stop();
+                        act(f);
+                        return;
+                    }
+                }
+            };
+            t.Start();
+        }
+        static T Find<T>(Form f, string name) where T : Control
+        {
+            return (T)f.Controls.Find(name, true)[0];
+        }
+
+        [Fact]
+        public void StartsWithTitleAndSavedOptions()
+        {
+            Utility.sOption.portNumber = 3;
+            Utility.sOption.startAddress = 5;
+            Utility.sOption.endAddress = 40;
+            Document.SaveSearchOption();
+            Utility.sOption = new LANNOTRA.SearchOption();
+
+            Start();
+            Assert.StartsWith("DCON Utility Pro CE V ", main.Text);
+            Assert.Equal(3, Utility.sOption.portNumber);
+            Assert.Equal("5", Get<TextBox>("txtStart").Text);
+            Assert.Equal("40", Get<TextBox>("txtEnd").Text);
+            Assert.Empty(Rows());
+
+            string caption = null;
+            WhenShown("MessageBoxForm", f => { caption = f.Text; f.Close(); });
+            Click("about");
+            Assert.Equal("Related DLL Version", caption);
+        }
+
+        [Fact]
+        public void SearchListsTheModulesOnCom1()
+        {
+            Start();
+            Click("startsearch");
+            Assert.Equal(new string[] {
+                "7017|1[1h]|9600|Disable|N81|Remote I/O|[DCON]8-channel analog input|",
+                "RU-87P8|8[8h]|9600|Disable|N81|Auto Config. Disable[O,O,O,O,O,O,O,O]|[DCON]8-slot expansion unit|",
+                "87017|2[2h]|115200|Disable|N81|Remote I/O|[DCON]8-channel analog input|",
+                "RU-87P4|5[5h]|115200|Disable|N81|Auto Config. Enable[O,X,O,O]|[DCON]4-slot expansion unit|",
+                " -87057|6[6h]|115200|Disable|N81|87PN Slot 0|[DCON]16-channel digital output|",
+                " -87017|7[7h]|115200|Disable|N81|87PN Slot 1|[DCON]8-channel analog input|" }, Rows());
+        }
+        [Fact]
+        public void StopDuringSearchEndsIt()
+        {
+            Start();
+            int last = -1;
+            EventCenter.SearchingEvent += io =>
+            {
+                last = io.netAddress;
+                if (io.netAddress == 3)
+                    Click("stopsearch");
+            };
+            Click("startsearch");
+            Assert.Equal(3, last);
+            Assert.Equal(new string[] { "7017|1[1h]|9600|Disable|N81|Remote I/O|[DCON]8-channel analog input|" }, Rows());
+        }
+        [Fact]
+        public void BackplaneSearchListsTheSlots()
+        {
+            Environment.SetEnvironmentVariable("DCON_PLATFORM", "1");
+            Environment.SetEnvironmentVariable("DCON_SLOTS", "2");
+            Utility.sOption.portNumber = 0;
+            Document.SaveSearchOption();
+            Start();
+            Assert.Equal("0", Get<TextBox>("txtStart").Text);
+            Assert.Equal("2", Get<TextBox>("txtEnd").Text);
+            Click("startsearch");
+            Assert.Equal(new string[] {
+                "87017|Slot0|115200|Disable|N81||[DCON]8-channel analog input|",
+                "8017|Slot1|-|-|-||[8KIO]8-channel analog input|" }, Rows());
+            main.Close();
+
+            // A controller named WP5231 has no slots: its XV board answers on the backplane port.
+            Environment.SetEnvironmentVariable("DCON_PLATFORM", "5");
+            Environment.SetEnvironmentVariable("DCON_PACNAME", "WP5231");
+            Environment.SetEnvironmentVariable("DCON_SLOTS", "0");
+            Platform.selectedSlot = -1;
+            Start();
+            Click("startsearch");
+            Assert.Equal(new string[] {
+                "XV107|0[0h]|115200|Disable|N81||[DCON]8-channel digital input, 8-channel digital output|" }, Rows());
+        }
+    }
+}
