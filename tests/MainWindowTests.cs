@@ -157,5 +157,65 @@ namespace DCON_Utility.Tests
             Assert.Equal(new string[] {
                 "XV107|0[0h]|115200|Disable|N81||[DCON]8-channel digital input, 8-channel digital output|" }, Rows());
         }
+        [Fact]
+        public void AcceptedComPortOptionsAreSearchedAndKept()
+        {
+            Start();
+            WhenShown("ComportOption", f =>
+            {
+                Find<NumericUpDown>(f, "numPort").Value = 2;
+                Find<ComboBox>(f, "cbFormat").SelectedIndex = 3;
+                f.CancelButton.PerformClick();
+            });
+            Click("comport");
+            Assert.Equal(1, Utility.sOption.portNumber);
+            Assert.True(Utility.sOption.useN81);
+
+            WhenShown("ComportOption", f =>
+            {
+                CheckedListBox baudrates = Find<CheckedListBox>(f, "clbBaudrate");
+                for (int b = 0; b < baudrates.Items.Count; b++)
+                    baudrates.SetItemChecked(b, b == 3);
+                Find<CheckedListBox>(f, "clbChecksum").SetItemChecked(1, true);
+                Find<ComboBox>(f, "cbFormat").SelectedIndex = 2;
+                f.AcceptButton.PerformClick();
+            });
+            Click("comport");
+            main.Close();
+
+            // A restart reads the saved options, and the search tries only them.
+            Start();
+            string tries = "";
+            EventCenter.SearchingEvent += io =>
+            {
+                if (io.netAddress == 0)
+                    tries += Get<StatusBar>("statusBar").Text + "\n";
+            };
+            Click("startsearch");
+            Assert.Equal("COM:1[Even] || Address:0[00h] || Baud Rate:9600 || Checksum:Disable\n" +
+                "COM:1[Even] || Address:0[00h] || Baud Rate:9600 || Checksum:Enable\n", tries);
+            Assert.Equal(new string[] { "7017|4[4h]|9600|Disable|Even|Remote I/O|[DCON]8-channel analog input|" }, Rows());
+        }
+        [Fact]
+        public void CommandLineShowsTheReplies()
+        {
+            Start();
+            string log = null;
+            WhenShown("frmTerminal", f =>
+            {
+                TextBox cmd = Find<TextBox>(f, "txtCmd");
+                cmd.Text = "$01M";
+                f.AcceptButton.PerformClick();
+                Find<ComboBox>(f, "cbBaudrate").SelectedIndex = 7;
+                f.AcceptButton.PerformClick();
+                Find<ComboBox>(f, "cbBaudrate").SelectedIndex = 3;
+                cmd.Text = "$01Q";
+                f.AcceptButton.PerformClick();
+                log = Find<TextBox>(f, "txtLog").Text;
+                f.Close();
+            });
+            Click("terminal");
+            Assert.Equal("> $01M\r\n!017017\r\n> $01M\r\n(no reply)\r\n> $01Q\r\n?01\r\n", log);
+        }
     }
 }
