@@ -58,20 +58,19 @@ namespace DCON_Utility.Tests
                     rows[i] += s.Text + "|";
             return rows;
         }
-        // Runs act on the form of that type or name once it is shown, as a user would.
+        // Runs act on the form of that type or name once it has been active for a quarter second,
+        // as a user would: the window manager makes it active before its Activated event comes.
         static void WhenShown(string name, Action<Form> act)
         {
             Timer t = new Timer { Interval = 50 };
+            int ticks = 0;
             t.Tick += delegate
             {
-                foreach (Form f in Application.OpenForms)
+                Form f = Form.ActiveForm;
+                if (f != null && (f.Name == name || f.GetType().Name == name) && ++ticks == 5)
                 {
-                    if (f.Visible && (f.Name == name || f.GetType().Name == name))
-                    {
-                        t.Stop();
-                        act(f);
-                        return;
-                    }
+                    t.Stop();
+                    act(f);
                 }
             };
             t.Start();
@@ -216,6 +215,67 @@ namespace DCON_Utility.Tests
             });
             Click("terminal");
             Assert.Equal("> $01M\r\n!017017\r\n> $01M\r\n(no reply)\r\n> $01Q\r\n?01\r\n", log);
+        }
+        [Fact]
+        public void ToolbarOpensTheLoadedScreens()
+        {
+            Start();
+            string[] tags = { "remoteconfig", "backplaneconfig", "ru_offline", "logger" };
+            string[] screens = { "RemoteConfig", "Auto_Config", "frm87Pn", "Logger" };
+            string shown = "";
+            for (int i = 0; i < tags.Length; i++)
+            {
+                WhenShown(screens[i], f => { shown += f.GetType().Name + " "; f.Close(); });
+                Click(tags[i]);
+            }
+            Assert.Equal("RemoteConfig Auto_Config frm87Pn Logger ", shown);
+        }
+        [Fact]
+        public void ModuleScreenSetsTheAddressInTheList()
+        {
+            Start();
+            Click("startsearch");
+            WhenShown("IOConfig", f =>
+            {
+                Find<NumericUpDown>(f, "numAddress").Value = 9;
+                Find<Button>(f, "btnSet").PerformClick();
+                f.Close();
+            });
+            try
+            {
+                Get<ListView>("lstV").Items[0].Selected = true;
+                Assert.Equal("7017|9[09h]|9600|Disable|N81|Remote I/O|[DCON]8-channel analog input|", Rows()[0]);
+                Assert.Equal("", Get<StatusBar>("statusBar").Text);
+
+                Click("startsearch");
+                Assert.Equal("7017|9[9h]|9600|Disable|N81|Remote I/O|[DCON]8-channel analog input|", Rows()[1]);
+            }
+            finally
+            {
+                IOAPI.uart_Open(1, 9600, 8, 0, 1);
+                IOAPI.SendCmd(1, "%0901000600", false);
+            }
+        }
+        [Fact]
+        public void ModuleScreenThatCannotLoadIsReported()
+        {
+            Start();
+            Click("startsearch");
+            string error = null;
+            EventCenter.ExceptionEvent += (source, msg) => error = msg;
+            WhenShown("MessageBoxForm", f => f.Close());
+            // An assembly once loaded stays loaded, so this removes one that no other test loads.
+            string dll = Path.Combine(Platform.GetAppPath(), "system", "ioLib", "UI_RU.dll");
+            File.Move(dll, dll + ".off");
+            try
+            {
+                Get<ListView>("lstV").Items[3].Selected = true;
+            }
+            finally
+            {
+                File.Move(dll + ".off", dll);
+            }
+            Assert.Equal("Load RU-87P4 UI Failed ", error);
         }
     }
 }
