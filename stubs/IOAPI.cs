@@ -55,7 +55,7 @@ namespace LANNOTRA
             return typeof(IOAPI).Assembly.GetName().Version + " (stand-in)";
         }
         /// <summary>
-        /// Sends a command on an open port and returns the reply, null when none comes.
+        /// Sends a command on an open port and returns the reply, null when none comes in time.
         /// </summary>
         public static string SendCmd(short port, string cmd, bool checksum)
         {
@@ -96,6 +96,8 @@ namespace LANNOTRA
                 }
                 return "?" + aa;
             }
+            // No module answered: the reply times out.
+            System.Threading.Thread.Sleep(10);
             return null;
         }
     }
