@@ -816,7 +816,7 @@ namespace DCON_Utility
             }
             catch (Exception e)
             {
-                EventCenter.Raise(e.Message, "Can not load UI_AutoConfig.dll");
+                EventCenter.Raise(e.Message, "Can not load UI_Remote.dll");
             }
             activated = true;
         }

@@ -23,6 +23,7 @@ namespace DCON_Utility.Tests
             Utility.sOption = new LANNOTRA.SearchOption();
             foreach (string name in new string[] { "DCON_PLATFORM", "DCON_PACNAME", "DCON_SLOTS" })
                 Environment.SetEnvironmentVariable(name, null);
+            Platform.selectedSlot = -1;
             foreach (FieldInfo f in typeof(EventCenter).GetFields(BindingFlags.NonPublic | BindingFlags.Static))
                 f.SetValue(null, null);
         }
@@ -31,12 +32,11 @@ namespace DCON_Utility.Tests
             if (main != null)
                 main.Close();
         }
-        frmMain Start()
+        void Start()
         {
             main = new frmMain();
             main.Show();
             Application.DoEvents();
-            return main;
         }
         T Get<T>(string name)
         {
@@ -150,7 +150,6 @@ namespace DCON_Utility.Tests
             Environment.SetEnvironmentVariable("DCON_PLATFORM", "5");
             Environment.SetEnvironmentVariable("DCON_PACNAME", "WP5231");
             Environment.SetEnvironmentVariable("DCON_SLOTS", "0");
-            Platform.selectedSlot = -1;
             Start();
             Click("startsearch");
             Assert.Equal(new string[] {
