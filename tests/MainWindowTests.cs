@@ -150,6 +150,7 @@ namespace DCON_Utility.Tests
             Environment.SetEnvironmentVariable("DCON_PLATFORM", "5");
             Environment.SetEnvironmentVariable("DCON_PACNAME", "WP5231");
             Environment.SetEnvironmentVariable("DCON_SLOTS", "0");
+            Platform.selectedSlot = -1;
             Start();
             Click("startsearch");
             Assert.Equal(new string[] {
