@@ -90,8 +90,8 @@ namespace LANNOTRA
                         setting.useBaudrate = b;
                         setting.useChecksum = c;
                         setting.parityIndex = (Var.PARITYINDEX)f;
-                        setting.useParity = (byte)(f < 2 ? 0 : 4 - f);
-                        setting.useStopBit = (byte)(f == 1 ? 2 : 1);
+                        setting.useParity = Var.parityOfFormat[f];
+                        setting.useStopBit = Var.stopBitOfFormat[f];
                         IOAPI.uart_Open(searchPort, Var.BaudRateSelection[b], setting.useDataBit, setting.useParity, setting.useStopBit);
                         yield return setting;
                     }

@@ -27,7 +27,7 @@ namespace DCON_Utility
         {
             short port = (short)numPort.Value;
             int f = cbFormat.SelectedIndex;
-            IOAPI.uart_Open(port, Var.BaudRateSelection[cbBaudrate.SelectedIndex], 8, (byte)(f < 2 ? 0 : 4 - f), (byte)(f == 1 ? 2 : 1));
+            IOAPI.uart_Open(port, Var.BaudRateSelection[cbBaudrate.SelectedIndex], 8, Var.parityOfFormat[f], Var.stopBitOfFormat[f]);
             string reply = IOAPI.SendCmd(port, txtCmd.Text, cbChecksum.SelectedIndex == 1);
             IOAPI.uart_Close(port);
 
