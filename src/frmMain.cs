@@ -327,7 +327,7 @@ namespace DCON_Utility
         void showLogger()
         {
             // activated stays false while the loaded screen runs, so exception pop-ups from the
-            // event center are suppressed until it returns.
+            // event center are suppressed until it returns or fails to load.
             activated = false;
             try
             {
@@ -336,6 +336,7 @@ namespace DCON_Utility
             }
             catch (Exception e)
             {
+                activated = true;
                 EventCenter.Raise(e.Message, "Can not load Logger.dll");
             }
             activated = true;
@@ -384,6 +385,7 @@ namespace DCON_Utility
             }
             catch (Exception e)
             {
+                activated = true;
                 EventCenter.Raise(e.Message, "Can not load UI_AutoConfig.dll");
             }
             activated = true;
@@ -401,7 +403,18 @@ namespace DCON_Utility
                     showCOMOption();
                     break;
                 case "startsearch":
-                    StartSearch();
+                    try
+                    {
+                        StartSearch();
+                    }
+                    catch (FormatException exp)
+                    {
+                        EventCenter.Raise(exp.Message, "Invalid start or end address");
+                    }
+                    catch (OverflowException exp)
+                    {
+                        EventCenter.Raise(exp.Message, "Invalid start or end address");
+                    }
                     break;
                 case "stopsearch":
                     StopSearch();
@@ -647,12 +660,13 @@ namespace DCON_Utility
                         if (io.module.moduleDLL == "0" || io.module.moduleDLL == "" || io.module.moduleDLL == null)
                         {
                             MessageBox.Show("Does not support " + io.module.ID + " Configuration function", "Notication");
+                            IOAPI.uart_Close(io.usePort);
                             return;
                         }
                         Utility.LoadIO(LANNOTRA.Platform.GetAppPath() + "\\system\\ioLib\\" + io.module.moduleDLL + ".dll",
                                     io, false);
-                        // The UART opened above is closed only after LoadIO returns. The
-                        // "unsupported" return above leaves it open.
+                        // The UART opened above is closed after LoadIO returns, or before the
+                        // "unsupported" return above.
                         IOAPI.uart_Close(io.usePort);
                     }
                     catch (Exception exp)
@@ -717,6 +731,7 @@ namespace DCON_Utility
                         if (io.module.moduleDLL == "0" || io.module.moduleDLL == "" || io.module.moduleDLL == null)
                         {
                             MessageBox.Show("Does not support " + io.module.ID + " Configuration function", "Notication");
+                            IOAPI.uart_Close(io.usePort);
                             return;
                         }
 
@@ -816,6 +831,7 @@ namespace DCON_Utility
             }
             catch (Exception e)
             {
+                activated = true;
                 EventCenter.Raise(e.Message, "Can not load UI_Remote.dll");
             }
             activated = true;

@@ -106,6 +106,15 @@ namespace DCON_Utility.Tests
         public void SearchListsTheModulesOnCom1()
         {
             Start();
+            // A range that is not a number is reported, not thrown.
+            string error = null;
+            EventCenter.ExceptionEvent += (source, msg) => error = msg;
+            WhenShown("MessageBoxForm", f => f.Close());
+            Get<TextBox>("txtStart").Text = "";
+            Click("startsearch");
+            Assert.Equal("Invalid start or end address", error);
+
+            Get<TextBox>("txtStart").Text = "0";
             Click("startsearch");
             Assert.Equal(new string[] {
                 "7017|1[1h]|9600|Disable|N81|Remote I/O|[DCON]8-channel analog input|",
