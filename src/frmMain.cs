@@ -28,7 +28,7 @@ namespace DCON_Utility
             Utility.Init();
             VerStr = "DCON Utility Pro CE V " + assemVer;
 
-            EventCenter.SearchingEvent += new EventCenter.SearchingProgressHandler(OnSearchChagneEvent);
+            EventCenter.SearchingEvent += new EventCenter.SearchingProgressHandler(OnSearchChangeEvent);
             EventCenter.FindIOEvent += new EventCenter.IOFoundEventHandler(OnSearchEvent);
             EventCenter.updateAddressEvent += new EventCenter.ChangeAddressHandler(OnUpdateAddress);
             EventCenter.ExceptionEvent += new EventCenter.ExceptionHandler(OnExceptionMessage);
@@ -60,7 +60,7 @@ namespace DCON_Utility
             // a cleared list makes the index go out of range.
             lstV.Items[configIndex].SubItems[1].Text = aa.ToString() + String.Format("[{0:X2}h]", aa);
         }
-        void OnSearchChagneEvent(CIO io)
+        void OnSearchChangeEvent(CIO io)
         {
             // Progress events that arrive after StopSearch are ignored because searchFlag is
             // cleared there.
