@@ -19,10 +19,9 @@ namespace DCON_Utility
         static string VerStr = string.Empty;
         public frmMain()
         {
-            System.Reflection.Assembly assY = System.Reflection.Assembly.GetExecutingAssembly();
-            System.Reflection.AssemblyName assN = assY.GetName();
-            assemName = assN.Name;
-            assemVer = assN.Version.ToString();
+            System.Reflection.AssemblyName assemblyName = System.Reflection.Assembly.GetExecutingAssembly().GetName();
+            assemName = assemblyName.Name;
+            assemVer = assemblyName.Version.ToString();
 
             InitializeComponent();
             Utility.Init();
@@ -75,8 +74,7 @@ namespace DCON_Utility
                 else if (Utility.sOption.useEven) iParitySelect = 2;
                 else if (Utility.sOption.useOdd) iParitySelect = 3;
 
-                string str = "";
-                str = "COM:" + Utility.sOption.portNumber + "[" + Var.parityS[iParitySelect] + "]";
+                string str = "COM:" + Utility.sOption.portNumber + "[" + Var.parityS[iParitySelect] + "]";
 
                 // A slot scan uses a scale of 8 and an address scan a scale of 256. The +1 makes
                 // the bar full at the last item, for example slot 7 gives 8 of 8.
@@ -94,7 +92,7 @@ namespace DCON_Utility
                 }
 
                 str += " || Baud Rate:" + Var.BaudRateSelection[io.useBaudrate].ToString();
-                str += " || Checksum:" + Var.checksumStr[(int)io.useChecksum];
+                str += " || Checksum:" + Var.checksumStr[io.useChecksum];
                 statusBar.Text = str;
                 Application.DoEvents();
             }
@@ -130,10 +128,10 @@ namespace DCON_Utility
                         lvs.Text = "-"; 
                         lstV.Items[i].SubItems.Add(lvs);
                         lvs = new ListViewItem.ListViewSubItem();
-                        lvs.Text = lvs.Text = "-";
+                        lvs.Text = "-";
                         lstV.Items[i].SubItems.Add(lvs);
                         lvs = new ListViewItem.ListViewSubItem();
-                        lvs.Text = lvs.Text = "-";
+                        lvs.Text = "-";
                         lstV.Items[i].SubItems.Add(lvs);
                     }
                     //87K 
@@ -143,7 +141,7 @@ namespace DCON_Utility
                         lvs.Text = Var.BaudRateSelection[io.useBaudrate].ToString();
                         lstV.Items[i].SubItems.Add(lvs);
                         lvs = new ListViewItem.ListViewSubItem();
-                        lvs.Text = Var.checksumStr[(int)io.useChecksum];
+                        lvs.Text = Var.checksumStr[io.useChecksum];
                         lstV.Items[i].SubItems.Add(lvs);
 
                         lvs = new ListViewItem.ListViewSubItem();
@@ -186,7 +184,7 @@ namespace DCON_Utility
                     else if (io.module.ID.Substring(0, 2) == "90")
                         lvs.Text = "[9KIO]" + io.module.ioDescr;
                     else
-                        lvs.Text = "[" + Var.protocolStr[(int)io.useProtocol] + "]" + io.module.ioDescr;
+                        lvs.Text = "[" + Var.protocolStr[io.useProtocol] + "]" + io.module.ioDescr;
                     lstV.Items[i].SubItems.Add(lvs);
                 }
                 else
@@ -226,10 +224,10 @@ namespace DCON_Utility
                         lvs.Text = "-"; 
                         lstV.Items[i].SubItems.Add(lvs);
                         lvs = new ListViewItem.ListViewSubItem();
-                        lvs.Text = lvs.Text = "-";
+                        lvs.Text = "-";
                         lstV.Items[i].SubItems.Add(lvs);
                         lvs = new ListViewItem.ListViewSubItem();
-                        lvs.Text = lvs.Text = "-";
+                        lvs.Text = "-";
                         lstV.Items[i].SubItems.Add(lvs);
                     }
                     //87K 
@@ -239,7 +237,7 @@ namespace DCON_Utility
                         lvs.Text = Var.BaudRateSelection[io.useBaudrate].ToString();
                         lstV.Items[i].SubItems.Add(lvs);
                         lvs = new ListViewItem.ListViewSubItem();
-                        lvs.Text = Var.checksumStr[(int)io.useChecksum];
+                        lvs.Text = Var.checksumStr[io.useChecksum];
                         lstV.Items[i].SubItems.Add(lvs);
 
                         lvs = new ListViewItem.ListViewSubItem();
@@ -282,10 +280,8 @@ namespace DCON_Utility
                     }
                     else if (io.module.ID.IndexOf("ET") >= 0)
                     {
-                        string status = String.Empty;
-
                         // ET modules always show "Enable", whatever autoConfig holds.
-                        status = "Auto Config. Enable[";
+                        string status = "Auto Config. Enable[";
 
                         for (int s = 0; s < io.module.slotCount; s++)
                         {
@@ -316,7 +312,7 @@ namespace DCON_Utility
                     if (io.module.ID.Substring(0, 2) == "80" || io.module.ID.Substring(0, 2) == "81")
                         lvs.Text = "[8KIO]" + io.module.ioDescr;
                     else
-                        lvs.Text = "[" + Var.protocolStr[(int)io.useProtocol] + "]" + io.module.ioDescr;
+                        lvs.Text = "[" + Var.protocolStr[io.useProtocol] + "]" + io.module.ioDescr;
                     lstV.Items[i].SubItems.Add(lvs);
                 }
                 // The CIO is appended after its row, so row i and IOList[i] stay paired.
@@ -634,7 +630,7 @@ namespace DCON_Utility
                         //Set backplane,remote8K,ru87K baudrate
                         if (io.module.moduleType != 0)
                             IOAPI.uart_Open(io.usePort, Var.BaudRateSelection[io.useBaudrate],
-                                    (byte)io.useDataBit, (byte)io.useParity, (byte)io.useStopBit);
+                                    io.useDataBit, io.useParity, io.useStopBit);
                         else
                         {
                             // The module DLL name "0", an empty name and null all mean the module
@@ -709,7 +705,7 @@ namespace DCON_Utility
                         if (io.module.moduleType != 0)
                         {
                             IOAPI.uart_Open(io.usePort, Var.BaudRateSelection[io.useBaudrate],
-                                    (byte)io.useDataBit, (byte)io.useParity, (byte)io.useStopBit);
+                                    io.useDataBit, io.useParity, io.useStopBit);
                         }
                         else
                         {
