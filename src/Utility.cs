@@ -81,7 +81,7 @@ namespace LANNOTRA
             int f = sOption.FormatIndex();
             for (int b = 0; b < Var.BaudRateSelection.Length; b++)
             {
-                for (byte c = 0; c < 2; c++)
+                for (byte c = 0; c < Var.checksumStr.Length; c++)
                 {
                     if (searching && sOption.useBaudrate[b] && sOption.useChecksum[c])
                     {
