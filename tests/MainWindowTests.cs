@@ -36,7 +36,13 @@ namespace DCON_Utility.Tests
         {
             main = new frmMain();
             main.Show();
-            Application.DoEvents();
+            // A user acts once the window manager has activated the window: before that, the
+            // program shows no error boxes.
+            for (int i = 0; i < 100 && !Get<bool>("activated"); i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
         }
         T Get<T>(string name)
         {
